@@ -259,6 +259,25 @@ namespace CameraConnect
 			InitializeWIA();
 		}
 
+		/// <summary>
+		/// Creates the WIA device manager and dialog, and listens for cameras being plugged in
+		/// </summary>
+		private void InitializeWIA()
+		{
+			try
+			{
+				devManager = new DeviceManager();
+				commonDlg = new CommonDialogClass();
+				devManager.RegisterEvent("{A28BBADE-64B6-11D2-A231-00C04FA31809}", "*");
+				devManager.OnEvent += new _IDeviceManagerEvents_OnEventEventHandler(Event_DeviceManagerDispatcher);
+			}
+			catch (Exception ex)
+			{
+				log.Error("InitializeWIA", ex);
+				Utils.ErrorMessageBox("WIA could not be initialized: " + ex.Message);
+			}
+		}
+
 		private void MainWindow_Shown(object sender, EventArgs e)
 		{
 			Application.DoEvents();

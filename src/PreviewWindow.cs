@@ -27,7 +27,7 @@ namespace CameraConnect
 
         private MainWindow mainWindow = null;
         /// <summary>
-        /// Bare file name that is joined to GetImagePath with a backslash. When it is empty,
+        /// Bare file name that is joined to GetImagePath with Path.Combine. When it is empty,
         /// LoadSelectedImage does nothing.
         /// </summary>
         private string selectedImage = "";
@@ -170,9 +170,9 @@ namespace CameraConnect
             if (autoShowNewestStripMenuItem.Checked)
             {
                 // Only load if the new image is alphabetically larger than the one currently being shown
-                if (selectedImage.CompareTo(e.lastFileName) < 0)
+                if (selectedImage.CompareTo(e.FileName) < 0)
                 {
-                    selectedImage = e.lastFileName;
+                    selectedImage = e.FileName;
                     LoadSelectedImage(false);
                 }
             }
@@ -228,7 +228,7 @@ namespace CameraConnect
                 // ShowInfoMessage calls Update so the label paints before the blocking decode
                 // below starts.
                 ShowInfoMessage("Loading Image " + selectedImage);
-                string imgFilename = mainWindow.GetImagePath() + "\\" + selectedImage;
+                string imgFilename = Path.Combine(mainWindow.GetImagePath(), selectedImage);
 
                 // Default used when auto rotate is off. Only "6" and "8" cause a rotation below,
                 // so this value leaves the image unchanged.

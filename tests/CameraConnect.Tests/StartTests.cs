@@ -1,0 +1,38 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace CameraConnect.Tests
+{
+    public class StartTests
+    {
+        [Fact]
+        public void Start_ShowsDemoTitleAndListsImageFolder_AndKeepsSettingsOnExit()
+        {
+            Ui.Run((images, camera) =>
+            {
+                File.WriteAllText(Path.Combine(images, "IMG_0001.JPG"), "x");
+                File.WriteAllText(Path.Combine(images, "IMG_0002.JPG"), "x");
+                File.WriteAllText(Path.Combine(images, "Thumbs.db"), "x");
+                MainWindow main = Ui.Start();
+
+                Assert.Equal("cameraCONNECT - DEMO VERSION", main.Text);
+                Assert.Equal(images, Ui.Find<TextBox>(main, "imagesPath").Text);
+                Assert.Equal(new[] { "IMG_0001.JPG", "IMG_0002.JPG" }, Ui.Find<ListBox>(main, "imageFiles").Items.Cast<string>().OrderBy(n => n));
+
+                string other = Directory.CreateDirectory(Path.Combine(images, "other")).FullName;
+                Ui.Find<CheckBox>(main, "CheckBox_AutoTransfer").Checked = false;
+                Ui.Find<CheckBox>(main, "checkBox_AutoConnect").Checked = true;
+                Ui.Find<TextBox>(main, "imagesPath").Text = other;
+                Ui.Field<ToolStripMenuItem>(main, "exitToolStripMenuItem").PerformClick();
+                Assert.True(main.IsDisposed);
+
+                Properties.Settings.Default.Reload();
+                Assert.False(Properties.Settings.Default.AutoTransfer);
+                Assert.True(Properties.Settings.Default.AutoConnect);
+                Assert.Equal(other, Properties.Settings.Default.UserImagePath);
+            });
+        }
+    }
+}
