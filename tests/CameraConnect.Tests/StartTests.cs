@@ -28,10 +28,10 @@ namespace CameraConnect.Tests
                 Ui.Field<ToolStripMenuItem>(main, "exitToolStripMenuItem").PerformClick();
                 Assert.True(main.IsDisposed);
 
-                Properties.Settings.Default.Reload();
-                Assert.False(Properties.Settings.Default.AutoTransfer);
-                Assert.True(Properties.Settings.Default.AutoConnect);
-                Assert.Equal(other, Properties.Settings.Default.UserImagePath);
+                Properties.Settings saved = new Properties.Settings();
+                Assert.False(saved.AutoTransfer);
+                Assert.True(saved.AutoConnect);
+                Assert.Equal(other, saved.UserImagePath);
             });
         }
     }
