@@ -38,7 +38,7 @@ namespace CameraConnect
             this.textBox_Agreement.ReadOnly = true;
             this.textBox_Agreement.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.textBox_Agreement.Size = new System.Drawing.Size(400, 200);
-            this.textBox_Agreement.TabIndex = 0;
+            this.textBox_Agreement.TabIndex = 2;
             this.textBox_Agreement.Text = "cameraCONNECT License Agreement\r\n\r\n" +
                 "cameraCONNECT is provided \"as is\", without warranty of any kind. The authors are not liable for any damage " +
                 "to cameras, pictures or other data that comes from its use.\r\n\r\n" +
@@ -50,7 +50,7 @@ namespace CameraConnect
             this.button_Accept.Location = new System.Drawing.Point(256, 222);
             this.button_Accept.Name = "button_Accept";
             this.button_Accept.Size = new System.Drawing.Size(75, 23);
-            this.button_Accept.TabIndex = 1;
+            this.button_Accept.TabIndex = 0;
             this.button_Accept.Text = "Accept";
             this.button_Accept.UseVisualStyleBackColor = true;
             this.button_Accept.Click += new System.EventHandler(this.Click_Accept);
@@ -60,7 +60,7 @@ namespace CameraConnect
             this.button_Decline.Location = new System.Drawing.Point(337, 222);
             this.button_Decline.Name = "button_Decline";
             this.button_Decline.Size = new System.Drawing.Size(75, 23);
-            this.button_Decline.TabIndex = 2;
+            this.button_Decline.TabIndex = 1;
             this.button_Decline.Text = "Decline";
             this.button_Decline.UseVisualStyleBackColor = true;
             this.button_Decline.Click += new System.EventHandler(this.Click_Decline);
