@@ -47,6 +47,9 @@ namespace CameraConnect.Tests
             Exception failure = null;
             Thread thread = new Thread(() =>
             {
+                // Mono's WindowsFormsSynchronizationContext posts to the first UI thread, which ends with its test.
+                WindowsFormsSynchronizationContext.AutoInstall = false;
+                SynchronizationContext.SetSynchronizationContext(new ThreadContext());
                 System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 100 };
                 closer.Tick += (s, e) => CloseModals();
                 closer.Start();
@@ -68,6 +71,17 @@ namespace CameraConnect.Tests
             try { Directory.Delete(root, true); } catch (IOException) { }
             if (failure != null)
                 throw new Exception("UI thread failed", failure);
+        }
+
+        /// <summary>Posts to the thread that created it, as Windows Forms does on Windows.</summary>
+        private sealed class ThreadContext : SynchronizationContext
+        {
+            private readonly Control control = new Control();
+
+            public ThreadContext() { control.Handle.ToString(); }
+            public override void Post(SendOrPostCallback d, object state) { control.BeginInvoke(d, state); }
+            public override void Send(SendOrPostCallback d, object state) { control.Invoke(d, state); }
+            public override SynchronizationContext CreateCopy() { return this; }
         }
 
         private static void CloseModals()
