@@ -111,7 +111,8 @@ namespace CameraConnect
             if (!Properties.Settings.Default.LAaccepted)
             {
                 log.Info("License agreement declined, exit");
-                Application.Exit();
+                // The main window is still loading: close it, and so end the program, once it is shown.
+                Owner.Shown += delegate { Owner.Close(); };
             }
         }
     }
