@@ -817,6 +817,9 @@ namespace CameraConnect
 				{
 					cameraInUse = Utils.HandleCOMException(String.Format(System.Reflection.MethodBase.GetCurrentMethod().Name + ": retry={0}", retry), ex);
 					retry--;
+					// Only a busy camera is worth another try; any other error means the picture was not taken.
+					if (!cameraInUse)
+						retry = 0;
 				}
 			}
 
