@@ -592,7 +592,11 @@ namespace CameraConnect
                 return;
 
             if (CameraConnect.Properties.Settings.Default.SizeImageCache == size)
+            {
+                // CheckOnClick has just unchecked the entry, which stays the one in use.
+                SetMenuItemCheckedState(sender);
                 return;
+            }
 
             log.Debug(MethodBase.GetCurrentMethod().Name + ": set cache size to " + size);
 
@@ -614,7 +618,10 @@ namespace CameraConnect
             // This handler writes 1 for No Caching, and InitializeCheckedStatusCacheSizeMenuItem
             // checks for that same value.
             if (CameraConnect.Properties.Settings.Default.SizeImageCache == 1)
+            {
+                SetMenuItemCheckedState(sender);
                 return;
+            }
 
             log.Debug(MethodBase.GetCurrentMethod().Name + ": turn cache off");
             CameraConnect.Properties.Settings.Default.SizeImageCache = 1;
