@@ -111,14 +111,7 @@ namespace CameraConnect.Tests
 
         private static MainWindow Connect(string camera)
         {
-            // Mono's WindowsFormsSynchronizationContext posts via a static control of the first UI thread; the
-            // camera's item-created events need this thread's.
-            Control control = new Control();
-            control.CreateControl();
-            typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.Static | BindingFlags.NonPublic)?.SetValue(null, control);
-            Directory.CreateDirectory(camera);
-            MainWindow main = Ui.Start();
-            Ui.Find<Button>(main, "button_Select").PerformClick();
+            MainWindow main = ConnectionTests.StartConnected(camera);
             Assert.Equal("Status: Connected", Ui.Find<Label>(main, "label_Status").Text);
             return main;
         }
