@@ -639,6 +639,8 @@ namespace CameraConnect
 				if (imagesDirInfo == null)
 					return fileNames;
 				fileInfos = imagesDirInfo.GetFiles();
+				// Sorted by name, as Windows lists them, so that the last file is the newest
+				Array.Sort(fileInfos, (a, b) => String.Compare(a.Name, b.Name, StringComparison.OrdinalIgnoreCase));
 			}
 			catch (Exception)
 			{

@@ -12,14 +12,14 @@ namespace CameraConnect.Tests
         {
             Ui.Run((images, camera) =>
             {
-                File.WriteAllText(Path.Combine(images, "IMG_0001.JPG"), "x");
-                File.WriteAllText(Path.Combine(images, "IMG_0002.JPG"), "x");
+                foreach (string name in new[] { "IMG_0003.JPG", "img_0002.jpg", "IMG_0001.JPG" })
+                    File.WriteAllText(Path.Combine(images, name), "x");
                 File.WriteAllText(Path.Combine(images, "Thumbs.db"), "x");
                 MainWindow main = Ui.Start();
 
                 Assert.Equal("cameraCONNECT - DEMO VERSION", main.Text);
                 Assert.Equal(images, Ui.Find<TextBox>(main, "imagesPath").Text);
-                Assert.Equal(new[] { "IMG_0001.JPG", "IMG_0002.JPG" }, Ui.Find<ListBox>(main, "imageFiles").Items.Cast<string>().OrderBy(n => n));
+                Assert.Equal(new[] { "IMG_0001.JPG", "img_0002.jpg", "IMG_0003.JPG" }, Ui.Find<ListBox>(main, "imageFiles").Items.Cast<string>());
 
                 string other = Directory.CreateDirectory(Path.Combine(images, "other")).FullName;
                 Ui.Find<CheckBox>(main, "CheckBox_AutoTransfer").Checked = false;
