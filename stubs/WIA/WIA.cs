@@ -227,6 +227,7 @@ namespace WIA
             if (string.Equals(CommandID, Camera.TakePicture, StringComparison.OrdinalIgnoreCase))
             {
                 Item item = new Item { path = Path.Combine(folder, Shoot()) };
+                items.RemoveAll(i => string.Equals(i.ItemID, item.ItemID, StringComparison.OrdinalIgnoreCase));
                 items.Add(item);
                 DeviceManager.RaiseItemCreated(DeviceID, item.ItemID);
                 return item;
