@@ -664,7 +664,9 @@ namespace CameraConnect
 					 */
 					FileInfo fInfo = fileInfos[i];
 					String fileExtension = fInfo.Name.Substring(0, fInfo.Name.Length - fInfo.Extension.Length);
-					if (fileExtension.EndsWith(Properties.Settings.Default.SequencePostfix))
+					// A name too short to hold a sequence number before the postfix is kept as it is
+					if (fileExtension.EndsWith(Properties.Settings.Default.SequencePostfix)
+						&& fileExtension.Length >= Properties.Settings.Default.SequencePostfix.Length + 4)
 					{
 						int extLen = fileExtension.Length;
 						int postfixLen = Properties.Settings.Default.SequencePostfix.Length;
@@ -711,7 +713,9 @@ namespace CameraConnect
 			{
 				FileInfo fInfo = fileInfos[i];
 				String fileExtension = fInfo.Name.Substring(0, fInfo.Name.Length - fInfo.Extension.Length);
-				if (fileExtension.EndsWith(Properties.Settings.Default.SequencePostfix))
+				// A name without three digits before the postfix holds no sequence number
+				if (fileExtension.EndsWith(Properties.Settings.Default.SequencePostfix)
+					&& fileExtension.Length >= Properties.Settings.Default.SequencePostfix.Length + 3)
 				{
 					#region Get Sequence Number from file name (E.g. 100-0123 = 0123)
 					// Split filename into parts
@@ -720,7 +724,9 @@ namespace CameraConnect
 					// Extract numbers stored in 3digits
 					string seqnumber = fileInfos[i].Name.Substring(extLen - postfixLen - 3, 3);
 					// Parse numbers
-					int number = int.Parse(seqnumber);
+					int number;
+					if (!int.TryParse(seqnumber, out number))
+						continue;
 					#endregion
 					if (number > highestSeqNumber)
 						highestSeqNumber = number;

@@ -119,6 +119,23 @@ namespace CameraConnect.Tests
         }
 
         [Fact]
+        public void FolderNamesEndingInPostfixWithoutNumber_DoNotStopTransfers()
+        {
+            Ui.Run((images, camera) =>
+            {
+                Write(images, "IMG_0001.JPG", "x_seq.JPG", "Holiday_seq.JPG", "IMG_0009-004_seq.JPG");
+                Write(camera, "x.JPG");
+                MainWindow main = ConnectionTests.StartConnected(camera);
+                Click(main, "button_Shutter");
+                Assert.True(Ui.PumpUntil(() => File.Exists(Path.Combine(images, "IMG_0001-005_seq.JPG"))));
+
+                Click(main, "download");
+                Assert.Equal(new[] { "Holiday_seq.JPG", "IMG_0001.JPG", "IMG_0001-005_seq.JPG", "IMG_0009-004_seq.JPG", "x.JPG", "x_seq.JPG" }, Names(images));
+                Assert.StartsWith(Demo, Assert.Single(Ui.Messages()));
+            });
+        }
+
+        [Fact]
         public void Synchronize_ReadsTheCameraAgain_WithoutError()
         {
             Ui.Run((images, camera) =>
