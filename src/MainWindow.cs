@@ -1062,7 +1062,7 @@ namespace CameraConnect
 			{
 				log.Debug("Watcher_FileCreated: File:" + e.Name + " ignored");
 			}
-			if (Utils.WaitForLockReleaseOnFile(GetImagePath() + "\\" + e.Name, 2000))
+			else if (Utils.WaitForLockReleaseOnFile(GetImagePath() + "\\" + e.Name, 2000))
 				FireTransferCompleteEvent(e.Name);
 			RefreshImagesListBox();
 		}
