@@ -246,11 +246,12 @@ namespace CameraConnect
         {
             if (!mainWindow.IsDeviceConnected())
                 return;
+            StreamWriter sw = null;
             try
             {
                 string dir = System.IO.Path.GetDirectoryName(Application.ExecutablePath);
                 string fileName = dir + "\\" + Properties.Settings.Default.DeviceName + "-properties.txt";
-                StreamWriter sw = new StreamWriter(fileName);
+                sw = new StreamWriter(fileName);
                 foreach (Property prop in mainWindow.Dev.Properties)
                 {
                     string ro = "";
@@ -270,6 +271,11 @@ namespace CameraConnect
             {
                 log.Error("Click_ExportProperties", ex);
                 Utils.ErrorMessageBox(ex.Message);
+            }
+            finally
+            {
+                if (sw != null)
+                    sw.Close();
             }
         }
 
