@@ -55,6 +55,10 @@ namespace CameraConnect
         /// </summary>
         private Cursor prevCursor = Cursors.Default;
         /// <summary>
+        /// Closed-hand cursor of a drag, loaded on the first mouse press and used for every press.
+        /// </summary>
+        private Cursor handCloseCursor = null;
+        /// <summary>
         /// Stays false until the constructor finishes. The mouse, key and resize handlers return
         /// early while it is false.
         /// </summary>
@@ -350,6 +354,7 @@ namespace CameraConnect
 
             //draw passed in image onto graphics object
             g.DrawImage(image, new PointF(0, 0));
+            g.Dispose();
 
             return rotatedBmp;
         }
@@ -470,7 +475,9 @@ namespace CameraConnect
                 mouseDownLoc = e.Location;
 
             prevCursor = Cursor;
-            Cursor = new Cursor(this.GetType(), "HandClose.cur");
+            if (handCloseCursor == null)
+                handCloseCursor = new Cursor(this.GetType(), "HandClose.cur");
+            Cursor = handCloseCursor;
         }
 
         private void MouseUpImg(object sender, MouseEventArgs e)
