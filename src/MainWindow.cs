@@ -663,14 +663,14 @@ namespace CameraConnect
 					 * (numbers in file name are only removed if there is only one file)
 					 */
 					FileInfo fInfo = fileInfos[i];
-					String fileExtension = fInfo.Name.Substring(0, fInfo.Name.Length - fInfo.Extension.Length);
+					String nameWithoutExtension = fInfo.Name.Substring(0, fInfo.Name.Length - fInfo.Extension.Length);
 					// A name too short to hold a sequence number before the postfix is kept as it is
-					if (fileExtension.EndsWith(Properties.Settings.Default.SequencePostfix)
-						&& fileExtension.Length >= Properties.Settings.Default.SequencePostfix.Length + 4)
+					if (nameWithoutExtension.EndsWith(Properties.Settings.Default.SequencePostfix)
+						&& nameWithoutExtension.Length >= Properties.Settings.Default.SequencePostfix.Length + 4)
 					{
-						int extLen = fileExtension.Length;
+						int nameLen = nameWithoutExtension.Length;
 						int postfixLen = Properties.Settings.Default.SequencePostfix.Length;
-						names.Add(fileInfos[i].Name.Substring(0, extLen - postfixLen - 4) + fInfo.Extension);
+						names.Add(fileInfos[i].Name.Substring(0, nameLen - postfixLen - 4) + fInfo.Extension);
 					}
 					else
 					{
@@ -712,17 +712,17 @@ namespace CameraConnect
 			for (int i = 0; i < fileInfos.Length; ++i)
 			{
 				FileInfo fInfo = fileInfos[i];
-				String fileExtension = fInfo.Name.Substring(0, fInfo.Name.Length - fInfo.Extension.Length);
+				String nameWithoutExtension = fInfo.Name.Substring(0, fInfo.Name.Length - fInfo.Extension.Length);
 				// A name without three digits before the postfix holds no sequence number
-				if (fileExtension.EndsWith(Properties.Settings.Default.SequencePostfix)
-					&& fileExtension.Length >= Properties.Settings.Default.SequencePostfix.Length + 3)
+				if (nameWithoutExtension.EndsWith(Properties.Settings.Default.SequencePostfix)
+					&& nameWithoutExtension.Length >= Properties.Settings.Default.SequencePostfix.Length + 3)
 				{
 					#region Get Sequence Number from file name (E.g. 100-0123 = 0123)
 					// Split filename into parts
-					int extLen = fileExtension.Length;
+					int nameLen = nameWithoutExtension.Length;
 					int postfixLen = Properties.Settings.Default.SequencePostfix.Length;
 					// Extract numbers stored in 3digits
-					string seqnumber = fileInfos[i].Name.Substring(extLen - postfixLen - 3, 3);
+					string seqnumber = fileInfos[i].Name.Substring(nameLen - postfixLen - 3, 3);
 					// Parse numbers
 					int number;
 					if (!int.TryParse(seqnumber, out number))
